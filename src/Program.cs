@@ -1,0 +1,11 @@
+namespace ぶちまける
+{
+    static class Program
+    {
+        [System.STAThread]
+        static void Main()
+        {
+            System.Windows.Forms.Application.Run(new ぶちまける());
+        }
+    }
+}

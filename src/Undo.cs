@@ -1,0 +1,10 @@
+namespace ぶちまける
+{
+    public class Undo
+    {
+        public string pass;
+        public string newPass;
+        public string parent;
+        public bool type;
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in for the .NET Framework's Microsoft.VisualBasic, which Mono here does not ship:
+// only the members the form uses. MsgBox shows a modal Windows Forms message box and returns the answer.
+namespace Microsoft.VisualBasic
+{
+    // Same values as System.Windows.Forms.MessageBoxButtons.
+    public enum MsgBoxStyle
+    {
+        YesNo = 4
+    }
+
+    // Same values as System.Windows.Forms.DialogResult.
+    public enum MsgBoxResult
+    {
+        Yes = 6,
+        No = 7
+    }
+
+    public static class Interaction
+    {
+        public static MsgBoxResult MsgBox(object prompt, MsgBoxStyle buttons = 0)
+        {
+            return (MsgBoxResult)System.Windows.Forms.MessageBox.Show(prompt.ToString(), System.Windows.Forms.Application.ProductName, (System.Windows.Forms.MessageBoxButtons)buttons);
+        }
+    }
+}
+
+namespace Microsoft.VisualBasic.CompilerServices
+{
+    [System.AttributeUsage(System.AttributeTargets.Class)]
+    public sealed class DesignerGeneratedAttribute : System.Attribute
+    {
+    }
+}
