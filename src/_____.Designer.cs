@@ -348,28 +348,28 @@ namespace ぶちまける
                     }
                     else if (ComboBox1.SelectedIndex == 1)
                     {
-                        while (System.IO.Directory.Exists(fpath + @"\" + num + ndic.Name))
+                        while (req != "" && System.IO.Directory.Exists(fpath + @"\" + num + ndic.Name))
                             num += req;
                         var undo = new Undo();
                         undo.pass = ndic.FullName;
                         undo.newPass = fpath + @"\" + num + ndic.Name;
                         undo.parent = dic.FullName;
                         undo.type = false;
-                        undos.Last().Add(undo);
                         System.IO.Directory.Move(ndic.FullName, fpath + @"\" + num + ndic.Name);
+                        undos.Last().Add(undo);
                         System.Windows.Forms.Application.DoEvents();
                     }
                     else
                     {
-                        while (System.IO.Directory.Exists(fpath + @"\" + ndic.Name + num))
+                        while (req != "" && System.IO.Directory.Exists(fpath + @"\" + ndic.Name + num))
                             num += req;
                         var undo1 = new Undo();
                         undo1.pass = ndic.FullName;
                         undo1.newPass = fpath + @"\" + ndic.Name + num;
                         undo1.parent = dic.FullName;
                         undo1.type = false;
-                        undos.Last().Add(undo1);
                         System.IO.Directory.Move(ndic.FullName, fpath + @"\" + ndic.Name + num);
+                        undos.Last().Add(undo1);
                         System.Windows.Forms.Application.DoEvents();
                     }
 
@@ -380,28 +380,28 @@ namespace ぶちまける
                 {
                     if (ComboBox1.SelectedIndex == 1)
                     {
-                        while (System.IO.File.Exists(fpath + @"\" + num + file.Name))
+                        while (req != "" && System.IO.File.Exists(fpath + @"\" + num + file.Name))
                             num += req;
                         var undo = new Undo();
                         undo.pass = file.FullName;
                         undo.newPass = fpath + @"\" + num + file.Name;
                         undo.parent = dic.FullName;
                         undo.type = true;
-                        undos.Last().Add(undo);
                         System.IO.File.Move(file.FullName, fpath + @"\" + num + file.Name);
+                        undos.Last().Add(undo);
                         System.Windows.Forms.Application.DoEvents();
                     }
                     else
                     {
-                        while (System.IO.File.Exists(fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + num + file.Extension))
+                        while (req != "" && System.IO.File.Exists(fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + num + file.Extension))
                             num += req;
                         var undo = new Undo();
                         undo.pass = file.FullName;
                         undo.newPass = fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + num + file.Extension;
                         undo.parent = dic.FullName;
                         undo.type = true;
-                        undos.Last().Add(undo);
                         System.IO.File.Move(file.FullName, fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + num + file.Extension);
+                        undos.Last().Add(undo);
                         System.Windows.Forms.Application.DoEvents();
                     }
 

@@ -62,13 +62,23 @@ namespace ぶちまける.Tests
         [Fact]
         public void UndoRestoresEachSpillInTurn()
         {
-            var a = Path.GetDirectoryName(Make("p/a/f.txt", "p/a/b/", "p/f.txt", "p/c/f.txt"));
+            var a = Path.GetDirectoryName(Make("p/a/f.txt", "p/a/b/", "p/f.txt", "p/c/f.txt", "p/d/e/", "p/d/f.txt"));
             var first = Tree();
             using (var form = Shown(new ぶちまける()))
+            using (var okMessages = new Timer { Interval = 100, Enabled = true })
             {
+                var messages = 0;
+                okMessages.Tick += (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray()) { messages++; box.Close(); } };
                 Spill(form, a);
                 var second = Tree();
                 Spill(form, Path.Combine(root, "p", "c"));
+                var third = Tree();
+                // With no suffix, f.txt can't be renamed: its move fails after e/ has moved, and undo takes back e/ alone.
+                form.TextBox2.Text = "";
+                Spill(form, Path.Combine(root, "p", "d"));
+                Assert.Equal(1, messages);
+                form.Button2.PerformClick();
+                Assert.Equal(third, Tree());
                 form.Button2.PerformClick();
                 Assert.Equal(second, Tree());
                 Assert.True(form.Button2.Enabled);
