@@ -245,16 +245,16 @@ namespace ぶちまける
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                System.EventHandler value1 = new System.EventHandler(Button1_Click);
+                System.EventHandler handler = new System.EventHandler(Button1_Click);
                 if (_Button1 != null)
                 {
-                    _Button1.Click -= value1;
+                    _Button1.Click -= handler;
                 }
 
                 _Button1 = value;
                 if (_Button1 != null)
                 {
-                    _Button1.Click += value1;
+                    _Button1.Click += handler;
                 }
             }
         }
@@ -276,16 +276,16 @@ namespace ぶちまける
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                System.EventHandler value1 = new System.EventHandler(Button2_Click);
+                System.EventHandler handler = new System.EventHandler(Button2_Click);
                 if (_Button2 != null)
                 {
-                    _Button2.Click -= value1;
+                    _Button2.Click -= handler;
                 }
 
                 _Button2 = value;
                 if (_Button2 != null)
                 {
-                    _Button2.Click += value1;
+                    _Button2.Click += handler;
                 }
             }
         }
@@ -363,13 +363,13 @@ namespace ぶちまける
                     {
                         while (req != "" && System.IO.Directory.Exists(fpath + @"\" + ndic.Name + num))
                             num += req;
-                        var undo1 = new Undo();
-                        undo1.pass = ndic.FullName;
-                        undo1.newPass = fpath + @"\" + ndic.Name + num;
-                        undo1.parent = dic.FullName;
-                        undo1.type = false;
+                        var undo = new Undo();
+                        undo.pass = ndic.FullName;
+                        undo.newPass = fpath + @"\" + ndic.Name + num;
+                        undo.parent = dic.FullName;
+                        undo.type = false;
                         System.IO.Directory.Move(ndic.FullName, fpath + @"\" + ndic.Name + num);
-                        undos.Last().Add(undo1);
+                        undos.Last().Add(undo);
                         System.Windows.Forms.Application.DoEvents();
                     }
 
