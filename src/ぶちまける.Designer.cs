@@ -334,7 +334,7 @@ namespace ぶちまける
         private void Open(string pass)
         {
             var dic = new System.IO.DirectoryInfo(pass);
-            string num = "";
+            string affix = "";
             string req = TextBox2.Text;
             req = TextBox2.Text.Replace("#DIR#", dic.Name);
             try
@@ -348,64 +348,64 @@ namespace ぶちまける
                     }
                     else if (ComboBox1.SelectedIndex == 1)
                     {
-                        while (req != "" && System.IO.Directory.Exists(fpath + @"\" + num + ndic.Name))
-                            num += req;
+                        while (req != "" && System.IO.Directory.Exists(fpath + @"\" + affix + ndic.Name))
+                            affix += req;
                         var undo = new Undo();
                         undo.pass = ndic.FullName;
-                        undo.newPass = fpath + @"\" + num + ndic.Name;
+                        undo.newPass = fpath + @"\" + affix + ndic.Name;
                         undo.parent = dic.FullName;
                         undo.type = false;
-                        System.IO.Directory.Move(ndic.FullName, fpath + @"\" + num + ndic.Name);
+                        System.IO.Directory.Move(ndic.FullName, fpath + @"\" + affix + ndic.Name);
                         undos.Last().Add(undo);
                         System.Windows.Forms.Application.DoEvents();
                     }
                     else
                     {
-                        while (req != "" && System.IO.Directory.Exists(fpath + @"\" + ndic.Name + num))
-                            num += req;
+                        while (req != "" && System.IO.Directory.Exists(fpath + @"\" + ndic.Name + affix))
+                            affix += req;
                         var undo = new Undo();
                         undo.pass = ndic.FullName;
-                        undo.newPass = fpath + @"\" + ndic.Name + num;
+                        undo.newPass = fpath + @"\" + ndic.Name + affix;
                         undo.parent = dic.FullName;
                         undo.type = false;
-                        System.IO.Directory.Move(ndic.FullName, fpath + @"\" + ndic.Name + num);
+                        System.IO.Directory.Move(ndic.FullName, fpath + @"\" + ndic.Name + affix);
                         undos.Last().Add(undo);
                         System.Windows.Forms.Application.DoEvents();
                     }
 
-                    num = "";
+                    affix = "";
                 }
 
                 foreach (var file in dic.GetFiles())
                 {
                     if (ComboBox1.SelectedIndex == 1)
                     {
-                        while (req != "" && System.IO.File.Exists(fpath + @"\" + num + file.Name))
-                            num += req;
+                        while (req != "" && System.IO.File.Exists(fpath + @"\" + affix + file.Name))
+                            affix += req;
                         var undo = new Undo();
                         undo.pass = file.FullName;
-                        undo.newPass = fpath + @"\" + num + file.Name;
+                        undo.newPass = fpath + @"\" + affix + file.Name;
                         undo.parent = dic.FullName;
                         undo.type = true;
-                        System.IO.File.Move(file.FullName, fpath + @"\" + num + file.Name);
+                        System.IO.File.Move(file.FullName, fpath + @"\" + affix + file.Name);
                         undos.Last().Add(undo);
                         System.Windows.Forms.Application.DoEvents();
                     }
                     else
                     {
-                        while (req != "" && System.IO.File.Exists(fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + num + file.Extension))
-                            num += req;
+                        while (req != "" && System.IO.File.Exists(fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + affix + file.Extension))
+                            affix += req;
                         var undo = new Undo();
                         undo.pass = file.FullName;
-                        undo.newPass = fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + num + file.Extension;
+                        undo.newPass = fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + affix + file.Extension;
                         undo.parent = dic.FullName;
                         undo.type = true;
-                        System.IO.File.Move(file.FullName, fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + num + file.Extension);
+                        System.IO.File.Move(file.FullName, fpath + @"\" + System.IO.Path.GetFileNameWithoutExtension(file.Name) + affix + file.Extension);
                         undos.Last().Add(undo);
                         System.Windows.Forms.Application.DoEvents();
                     }
 
-                    num = "";
+                    affix = "";
                 }
 
                 if (CheckBox1.Checked)
