@@ -1,4 +1,3 @@
-using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Linq;
 
@@ -8,7 +7,7 @@ namespace ぶちまける
     public class ぶちまける : System.Windows.Forms.Form
     {
         [System.Diagnostics.DebuggerNonUserCode]
-        public ぶちまける() : base()
+        public ぶちまける()
         {
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.ぶちまける_DragEnter);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ぶちまける_FormClosed);
@@ -335,8 +334,7 @@ namespace ぶちまける
         {
             var dic = new System.IO.DirectoryInfo(pass);
             string affix = "";
-            string req = TextBox2.Text;
-            req = TextBox2.Text.Replace("#DIR#", dic.Name);
+            string req = TextBox2.Text.Replace("#DIR#", dic.Name);
             try
             {
                 string fpath = dic.Parent.FullName;
@@ -446,7 +444,7 @@ namespace ぶちまける
                     Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(@"Directory\shell\" + rname, false);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 Microsoft.VisualBasic.Interaction.MsgBox("レジストリ書き込みに失敗しました。" + "\r\n" + "管理者として実行してみてください。");
             }
@@ -455,7 +453,7 @@ namespace ぶちまける
         private void ぶちまける_Load(object sender, System.EventArgs e)
         {
             ComboBox1.SelectedIndex = 1;
-            foreach (string pass in System.Linq.Enumerable.Skip(System.Environment.GetCommandLineArgs(), 1))
+            foreach (string pass in System.Environment.GetCommandLineArgs().Skip(1))
             {
                 if (System.IO.Directory.Exists(pass))
                 {
