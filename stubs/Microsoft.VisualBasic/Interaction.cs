@@ -2,17 +2,15 @@
 // only the members the form uses. MsgBox shows a modal Windows Forms message box and returns the answer.
 namespace Microsoft.VisualBasic
 {
-    // Same values as System.Windows.Forms.MessageBoxButtons.
     public enum MsgBoxStyle
     {
-        YesNo = 4
+        YesNo = System.Windows.Forms.MessageBoxButtons.YesNo
     }
 
-    // Same values as System.Windows.Forms.DialogResult.
     public enum MsgBoxResult
     {
-        Yes = 6,
-        No = 7
+        Yes = System.Windows.Forms.DialogResult.Yes,
+        No = System.Windows.Forms.DialogResult.No
     }
 
     public static class Interaction
