@@ -421,9 +421,9 @@ namespace ぶちまける
                 ToolTip1.SetToolTip(Button2, undos.Last().Last().parent + "を復元。");
                 Button2.Enabled = true;
             }
-            catch (Exception ez)
+            catch (Exception ex)
             {
-                Microsoft.VisualBasic.Interaction.MsgBox(ez.Message);
+                Microsoft.VisualBasic.Interaction.MsgBox(ex.Message);
             }
         }
 
